@@ -80,11 +80,13 @@ namespace SytaVex {
 			if (status == Status.Moving) {
 				Vector2 v = rb.velocity;
 
-				if (v.x == 0 && v.x == 0) {
+				if (v.x == 0 && v.y == 0) {
 					return;
 				}
 
+				// Pushes the ball on along its heading, so that it keeps its speed.
 				float degree = (Mathf.Atan2(v.x, v.y) * Mathf.Rad2Deg);
+				AddForce(degree);
 			}
 		}
 	}
