@@ -76,6 +76,19 @@ namespace SytaVex.Tests {
 		}
 
 		[Fact]
+		public void BlocksTurnAroundTheCentre() {
+			Scene scene = NewScene(120f);
+			DataManager.iRotationSpeed.InscreaseLevel();
+			scene.Tap(621f, 1104f);
+			Transform block = Object.FindObjectsOfType<Block>()[0].transform;
+			scene.Wait(2f);
+
+			// 1.5 degrees a second, from the top of the ring.
+			Assert.Equal(3f, ((Vector2)block.position).magnitude, 3);
+			Assert.Equal(3f, Mathf.Atan2(block.position.x, block.position.y) * Mathf.Rad2Deg, 1);
+		}
+
+		[Fact]
 		public void RedBallsAndRocketsBreakBlocksOutright() {
 			foreach (ShopDB shop in new[] { DataManager.iBallsRedNb, DataManager.iRocketNb }) {
 				Scene scene = NewScene();
