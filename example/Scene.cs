@@ -61,9 +61,10 @@ namespace SytaVex.Example {
 		void Prefab(string name, string tag, float radius, bool trigger, params Type[] types) {
 			GameObject prefab = Build(name, radius > 0f ? types.Append(typeof(CircleCollider2D)).ToArray() : types);
 			prefab.tag = tag;
-			if (radius > 0f) {
-				prefab.GetComponent<CircleCollider2D>().radius = radius;
-				prefab.GetComponent<CircleCollider2D>().isTrigger = trigger;
+			CircleCollider2D collider = prefab.GetComponent<CircleCollider2D>();
+			if (collider != null) {
+				collider.radius = radius;
+				collider.isTrigger = trigger;
 			}
 			Resources.Register("Prefabs/" + name, prefab);
 		}
@@ -88,8 +89,9 @@ namespace SytaVex.Example {
 		}
 
 		public void Click(int number) {
-			if (Buttons()[number].interactable) {
-				Buttons()[number].onClick.Invoke();
+			Button button = Buttons()[number];
+			if (button.interactable) {
+				button.onClick.Invoke();
 			}
 		}
 
