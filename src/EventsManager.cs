@@ -48,8 +48,8 @@ namespace SytaVex {
 					swipeXLast = touch.position.x;
 				}
 			}
-			// With no moving touch this returns the last X position, not a zero delta.
-			return swipeXLast;
+			// With no moving touch there is no swipe.
+			return 0;
 		}
 	}
 }

@@ -76,6 +76,16 @@ namespace SytaVex.Tests {
 		}
 
 		[Fact]
+		public void ASwipeGivesTheMoveSinceTheLastFrameAndNoneWhenNoFingerMoves() {
+			Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(100f, 0f) } };
+			float began = EventsManager.GetSwipeDeltaX();
+			Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(130f, 0f) } };
+			float moved = EventsManager.GetSwipeDeltaX();
+			Input.touches = new Touch[0];
+			Assert.Equal(new[] { 0f, 30f, 0f }, new[] { began, moved, EventsManager.GetSwipeDeltaX() });
+		}
+
+		[Fact]
 		public void BlocksTurnAroundTheCentre() {
 			Scene scene = NewScene(120f);
 			DataManager.iRotationSpeed.InscreaseLevel();
