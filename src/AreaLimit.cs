@@ -31,7 +31,7 @@ namespace SytaVex {
 				lineRenderer.SetPosition(i, new Vector3(x, y, 0));
 				points.Add(new Vector2(x, y));
 
-				angle += (360f / (float)NB_SEGEMENTS);
+				angle += (360f / NB_SEGEMENTS);
 			}
 
 			// The collider takes the same points, so the wall matches the drawn line.

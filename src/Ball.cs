@@ -43,7 +43,7 @@ namespace SytaVex {
 			// Velocity is zeroed first so the push sets a new heading instead of adding to the old
 			// motion.
 			rb.velocity = Vector2.zero;
-			Vector2 v = new Vector3();
+			Vector2 v = new Vector2();
 			v.x = Mathf.Sin(Mathf.Deg2Rad * degree) * speed;
 			v.y = Mathf.Cos(Mathf.Deg2Rad * degree) * speed;
 			rb.AddForce(v);

@@ -31,7 +31,7 @@ namespace SytaVex {
         void UpdateIHM() {
             // Disabled until SetCoins stores a positive amount.
             button.interactable = (_coins > 0);
-            textNb.text = string.Empty + GetCoins().ToString("C0");
+            textNb.text = GetCoins().ToString("C0");
             // Shows the truncated multiplier plus one: 3.0 reads BONUS 4X.
             textBonus.text = "BONUS " + ((int)(_multiple + 1)).ToString("N0") + "X";
         }

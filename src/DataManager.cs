@@ -161,8 +161,7 @@ namespace SytaVex {
 			}
 			DateTime firstDate = DateTime.Parse(dayStart);
 			// Whole days since the first recorded run; the first call stores today and returns 0.
-			int nbDays = (int) (DateTime.Today - firstDate).TotalDays;
-			return nbDays;
+			return (int) (DateTime.Today - firstDate).TotalDays;
 		}
 
 		public static bool IsNewDayRun() {
