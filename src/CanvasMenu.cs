@@ -57,8 +57,8 @@ public class CanvasMenu : MonoBehaviour{
 
 		void AddShopDb (ShopDB shop) {
 			GameObject obj = GameObject.Instantiate(_shopItem, content.transform);
-			ShopItem gv = obj.GetComponent<ShopItem>();
-			gv.AddValues(shop);
+			ShopItem item = obj.GetComponent<ShopItem>();
+			item.AddValues(shop);
 			Vector3 pos = obj.transform.position;
 			pos.y += GetPosY();
 			obj.transform.position = pos;
@@ -67,9 +67,9 @@ public class CanvasMenu : MonoBehaviour{
 
 		void AddShopResetDb(ShopDB shop) {
 			GameObject obj = GameObject.Instantiate(_shopItemReset, content.transform);
-			ShopItemReset gv = obj.GetComponent<ShopItemReset>();
-			gv.game = game;
-			gv.AddValues(shop);
+			ShopItemReset item = obj.GetComponent<ShopItemReset>();
+			item.game = game;
+			item.AddValues(shop);
 			Vector3 pos = obj.transform.position;
 			pos.y += GetPosY();
 			obj.transform.position = pos;
@@ -79,9 +79,9 @@ public class CanvasMenu : MonoBehaviour{
 
 		void AddShopBuyCoins(string image, string key) {
 			GameObject obj = GameObject.Instantiate(_shopItemBuyCoins, content.transform);
-			ShopItemBuyCoins gv = obj.GetComponent<ShopItemBuyCoins>();
-			gv.game = game;
-			gv.Init(image, key);
+			ShopItemBuyCoins item = obj.GetComponent<ShopItemBuyCoins>();
+			item.game = game;
+			item.Init(image, key);
 			Vector3 pos = obj.transform.position;
 			pos.y += GetPosY();
 			obj.transform.position = pos;
